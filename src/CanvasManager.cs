@@ -272,7 +272,6 @@ public class CanvasManager : MonoBehaviour
     public void btnNext()
     {
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
-        GameManager.instant.setLevel(GameManager.instant.getlevel() + 1);
         //新增原生UI
         print("________插屏________");
         using (AndroidJavaClass unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))

@@ -49,9 +49,10 @@ public class PausePanel : MonoBehaviour
 
     public void Menu()
     {
-        // timeScale is restored before leaving the scene, because it is global and would otherwise
-        // keep the next scene frozen.
+        // timeScale and the listener pause are restored before leaving the scene, because they are
+        // global and would otherwise keep the next scene frozen and silent.
         Time.timeScale = 1;
+        AudioListener.pause = false;
         pausePanel.SetActive(false);
         SceneManager.LoadScene(0);
     }
