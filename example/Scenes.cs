@@ -251,7 +251,7 @@ public static class Scenes
         {
             Test test = Make("Test").AddComponent<Test>();
             test.levels = new[] { new Levels { NumberSubLevels = 5, BackNetTransform = Row("Slot", null, 5).Select(s => s.transform).ToArray() } };
-            test.levelsUi = rows;
+            test.levelsUi = Row("SpawnRow", test.transform, 5, false);
             test.backnet = EngineHost.Prefab("SpawnedNet");
             test.backnet.transform.position = new Vector3(6, 0, 0);
             test.backnet.AddComponent<BascketBack>();

@@ -171,7 +171,9 @@ public class JobTests : GameTest
         Assert.Equal(1, Saved.getSound());
         Assert.Null(Shown("Mute"));
         AudioManager.instance.Play("whistle");
-        Assert.DoesNotContain("sound:", output.ToString());
+        AudioManager.instance.Play("ding");
+        Assert.Equal(1, Sounds("ding"));
+        Assert.DoesNotContain("whistle", output.ToString());
     }
 
     [Fact]
@@ -208,7 +210,7 @@ public class JobTests : GameTest
     {
         Start("isFirst=1", "level=3");
         Do("click Play");
-        Assert.NotNull(Shown("Row4"));
+        Assert.NotNull(Shown("SpawnRow4"));
         Do("send Test netIn 1");
         GameObject net = Shown("SpawnedNet(Clone)");
         Assert.Same(Shown("Slot1").transform, net.transform.parent);
