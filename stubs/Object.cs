@@ -136,14 +136,7 @@ namespace UnityEngine
         internal void Remove()
         {
             removed = true;
-            if (transform.parent == null)
-            {
-                EngineHost.roots.Remove(this);
-            }
-            else
-            {
-                transform.parent.children.Remove(transform);
-            }
+            transform.Detach();
         }
     }
 
@@ -223,14 +216,7 @@ namespace UnityEngine
 
         internal void Attach(Transform value)
         {
-            if (parentTransform == null)
-            {
-                EngineHost.roots.Remove(gameObject);
-            }
-            else
-            {
-                parentTransform.children.Remove(this);
-            }
+            Detach();
             parentTransform = value;
             if (value == null)
             {
@@ -239,6 +225,21 @@ namespace UnityEngine
             else
             {
                 value.children.Add(this);
+            }
+        }
+
+        /// <summary>
+        /// Takes the object off its parent's children, or off the scene's roots.
+        /// </summary>
+        internal void Detach()
+        {
+            if (parentTransform == null)
+            {
+                EngineHost.roots.Remove(gameObject);
+            }
+            else
+            {
+                parentTransform.children.Remove(this);
             }
         }
     }
