@@ -175,7 +175,7 @@ public class CanvasManager : MonoBehaviour
                 AudioManager.instance.Play("levelComplete");
             }
         }
-        else
+        else if (!iswin)
         {
             controller.netIn(countSubLevelEnds);
             controller.netOut(countSubLevelEnds - 1);

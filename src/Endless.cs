@@ -88,13 +88,14 @@ public class Endless : MonoBehaviour
             player.IsRun = false;
             Invoke("hideBall", 0.3f);
             Instantiate(celebrateParticle);
+            iswin = true;
 
             if (GameManager.instant.getSound() == 1)
             {
                 AudioManager.instance.Play("levelComplete");
             }
         }
-        else
+        else if (!iswin)
         {
             controller.netIn(countSubLevelEnds);
 

@@ -35,8 +35,7 @@ public class Net : MonoBehaviour
         if (isanimate)
         {
 
-            // A new basket during the 2 seconds does not reset the timer, so the new message hides
-            // when the earlier time runs out.
+            // A new basket restarts the 2 seconds in showMsg, so each message shows for the full time.
             timer += Time.deltaTime;
             if (timer >= 2f)
             {
@@ -70,6 +69,7 @@ public class Net : MonoBehaviour
         msgText.GetComponent<Text>().text = Listmessages[Random.Range(0, Listmessages.Count)];
         msgText.GetComponent<Animator>().SetBool("msg", true);
         isanimate = true;
+        timer = 0;
     }
    
 }

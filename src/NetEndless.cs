@@ -35,7 +35,7 @@ public class NetEndless : MonoBehaviour
         if (isanimate)
         {
 
-            // The timer is not reset by a new basket, so a later message can hide early.
+            // A new basket restarts the timer in showMsg, so a later message shows for the full 2 seconds.
             timer += Time.deltaTime;
             if (timer >= 2f)
             {
@@ -67,5 +67,6 @@ public class NetEndless : MonoBehaviour
         msgText.GetComponent<Text>().text = Listmessages[Random.Range(0, Listmessages.Count)];
         msgText.GetComponent<Animator>().SetBool("msg", true);
         isanimate = true;
+        timer = 0;
     }
 }

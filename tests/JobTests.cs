@@ -72,7 +72,7 @@ public class JobTests : GameTest
     public void J5_LastBasketWinsOnceAndNextLoadsTheSavedLevel()
     {
         Start("isFirst=1");
-        Do("click Play", "tap", "basket", "basket", "basket");
+        Do("click Play", "tap", "basket", "basket", "basket", "basket");
         Assert.False(Shown("Flipper").GetComponent<Player>().IsRun);
         Assert.Equal(3, Saved.getlevel());
         Assert.Equal(20, Saved.getCoin());
