@@ -12,14 +12,14 @@ public class FlipperUi : MonoBehaviour
     public bool PricipalBall;
     public bool isActive;
     public int number;
-    List<FlipperUi> activeBallList;
+    List<FlipperUi> activeFlipperList;
     public GameObject[] balls;
     // Start is called before the first frame update
     void Start()
     {
-        loadActiveBall();
-        activeBallList = new List<FlipperUi>();       
-        activeBalls();
+        loadActiveFlipper();
+        activeFlipperList = new List<FlipperUi>();       
+        activeFlippers();
     }
 
     // Update is called once per frame
@@ -34,14 +34,14 @@ public class FlipperUi : MonoBehaviour
     /// </summary>
     public void BtnActiveBalls()
     {
-        activeBalls();
-        for (int i = 0; i < activeBallList.Count; i++)
+        activeFlippers();
+        for (int i = 0; i < activeFlipperList.Count; i++)
         {
-            if (activeBallList[i].PricipalBall)
+            if (activeFlipperList[i].PricipalBall)
             {
-                activeBallList[i].PricipalBall = false;
-                activeBallList[i].transform.GetChild(0).GetComponent<Image>().enabled = false;
-                GameManager.instant.setPricipalFlipper(activeBallList[i].number,0);
+                activeFlipperList[i].PricipalBall = false;
+                activeFlipperList[i].transform.GetChild(0).GetComponent<Image>().enabled = false;
+                GameManager.instant.setPricipalFlipper(activeFlipperList[i].number,0);
             }
         }
         PricipalBall = true;
@@ -56,13 +56,13 @@ public class FlipperUi : MonoBehaviour
         print(number);
     }
     
-    void activeBalls()
+    void activeFlippers()
     {
         for (int i = 0; i < balls.Length; i++)
         {
             if (balls[i].GetComponent<FlipperUi>().isActive)
             {
-                activeBallList.Add(balls[i].GetComponent<FlipperUi>());
+                activeFlipperList.Add(balls[i].GetComponent<FlipperUi>());
             }
         }
     }
@@ -70,7 +70,7 @@ public class FlipperUi : MonoBehaviour
     /// Unlocked skins hide their lock image and enable the Button. Child 1 is shown on unlock and
     /// child 0 marks the principal skin.
     /// </summary>
-    void loadActiveBall()
+    void loadActiveFlipper()
     {
         for (int i = 0; i < balls.Length; i++)
         {

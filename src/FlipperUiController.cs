@@ -40,7 +40,7 @@ public class FlipperUiController : MonoBehaviour
         {
             AudioManager.instance.Play("unlock");
         }
-            noActiveBalls();
+            noActiveFlippers();
         int count = noActiveList.Count;
         // When every skin is unlocked it returns before charging, so coins and price stay the
         // same. The unlock sound has already played by then.
@@ -60,7 +60,7 @@ public class FlipperUiController : MonoBehaviour
         // Rechecked because both coins and price just changed.
         checkPriceEnough();
     }
-    void noActiveBalls()
+    void noActiveFlippers()
     {
         for (int i = 0; i < balls.Length; i++)
         {
