@@ -43,17 +43,17 @@ public class BallsUIController : MonoBehaviour
 
         noActiveBalls();
         // The list is rebuilt from the balls' isActive flags on each call.
-        int CountActiveList = noActiveList.Count;
+        int countNoActiveList = noActiveList.Count;
 
         int randomNoActive;
 
-        if(CountActiveList == 0)
+        if(countNoActiveList == 0)
         {
             return;
         }
 
         // The upper bound is exclusive for ints, so any index from 0 to Count-1 can be picked.
-        randomNoActive = Random.Range(0, CountActiveList);
+        randomNoActive = Random.Range(0, countNoActiveList);
         noActiveList[randomNoActive].isActive = true;
         noActiveList[randomNoActive].GetComponent<Image>().enabled = false;
         noActiveList[randomNoActive].GetComponent<Button>().enabled = true;
