@@ -82,7 +82,7 @@ public class BallsUI : MonoBehaviour
                 balls[i].GetComponent<Button>().enabled = true;
                 // Child 1 is the unlocked-look image and child 0 is the selection mark. The
                 // hierarchy must keep that order.
-                balls[i].gameObject.transform.GetChild(1).GetComponent<Image>().enabled = true;
+                balls[i].transform.GetChild(1).GetComponent<Image>().enabled = true;
             }
             if(GameManager.instant.getPricipalball(i) == 1)
             {

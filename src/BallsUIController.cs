@@ -57,9 +57,9 @@ public class BallsUIController : MonoBehaviour
         noActiveList[randomNoActive].isActive = true;
         noActiveList[randomNoActive].GetComponent<Image>().enabled = false;
         noActiveList[randomNoActive].GetComponent<Button>().enabled = true;
-        noActiveList[randomNoActive].gameObject.transform.GetChild(1).GetComponent<Image>().enabled = true;
+        noActiveList[randomNoActive].transform.GetChild(1).GetComponent<Image>().enabled = true;
 
-        GameManager.instant.setActiveBall(noActiveList[randomNoActive].GetComponent<BallsUI>().number, 1);
+        GameManager.instant.setActiveBall(noActiveList[randomNoActive].number, 1);
 
         noActiveList.Clear();
 

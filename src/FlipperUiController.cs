@@ -50,8 +50,8 @@ public class FlipperUiController : MonoBehaviour
         noActiveList[rdmNumber].isActive = true;
         noActiveList[rdmNumber].GetComponent<Image>().enabled = false;
         noActiveList[rdmNumber].GetComponent<Button>().enabled = true;
-        noActiveList[rdmNumber].gameObject.transform.GetChild(1).GetComponent<Image>().enabled = true;
-        GameManager.instant.setActiveFlipper(noActiveList[rdmNumber].GetComponent<FlipperUi>().number,1);
+        noActiveList[rdmNumber].transform.GetChild(1).GetComponent<Image>().enabled = true;
+        GameManager.instant.setActiveFlipper(noActiveList[rdmNumber].number,1);
         // Cleared so the next call rebuilds the list from the current isActive flags.
         noActiveList.Clear();
         GameManager.instant.setCoin(GameManager.instant.getCoin()- GameManager.instant.GetPriceFlipper());
